@@ -1,0 +1,12 @@
+// A plain stand-in for the AdmobAd plug-in: no network; it prints where an interstitial ad would show.
+public class AdmobAd {
+	static AdmobAd instance = new AdmobAd ();
+	bool loaded;
+	public static AdmobAd Instance () => instance;
+	public void LoadInterstitialAd (bool value) => loaded = true;
+	public void ShowInterstitialAd () {
+		if (loaded)
+			System.Console.WriteLine ("Interstitial ad shown");
+		loaded = false;
+	}
+}
