@@ -5,16 +5,12 @@ using UnityEngine.UI;
 // The engine's part: builds the scene, plays the arguments and prints what the screen shows.
 public static class Program {
 	public static void Main (string[] args) {
-		Start ();
-		foreach (var arg in args)
-			Console.WriteLine (arg + ": " + Play (arg));
-	}
-
-	public static void Start () {
 		Application.levels = new Action[] { Scene };
 		Resources.Register ("Basketball", Ball ());
 		Application.LoadLevel (0);
 		Engine.Frame ();
+		foreach (var arg in args)
+			Console.WriteLine (arg + ": " + Play (arg));
 	}
 
 	static GameObject Ball () {
@@ -34,24 +30,18 @@ public static class Program {
 		return box;
 	}
 
-	static GameObject Hidden (string name) {
-		var hidden = new GameObject (name);
-		hidden.SetActive (false);
-		return hidden;
-	}
-
 	static void Scene () {
 		Ball ();
 		var hoop = new GameObject ("Hoop").AddComponent<NetMovementScript> ().transform;
 		hoop.position = new Vector3 (0f, 3f, 0f);
 		var net = Box ("BasketballRedNet", hoop, 0f, -.3f, .8f, .2f);
 		net.isTrigger = true;
-		net.gameObject.AddComponent<NetCode> ().plusOne = Hidden ("PlusOne");
+		net.gameObject.AddComponent<NetCode> ().plusOne = new GameObject ("PlusOne") { activeSelf = false };
 		Box ("Rim", hoop, -.6f, 0f, .2f, .2f);
 		Box ("Rim", hoop, .6f, 0f, .2f, .2f);
 		var game = new GameObject ("GameManager").AddComponent<GameManagerScript> ();
-		game.gameOverPanel = Hidden ("GameOverPanel");
-		game.perfectTxt = Hidden ("PerfectText");
+		game.gameOverPanel = new GameObject ("GameOverPanel") { activeSelf = false };
+		game.perfectTxt = new GameObject ("PerfectText") { activeSelf = false };
 		game.HintText = new GameObject ("HintText");
 		game.scoreTxt = new GameObject ("ScoreText").AddComponent<Text> ();
 		game.bestTxt = new GameObject ("BestText").AddComponent<Text> ();
@@ -72,7 +62,7 @@ public static class Program {
 		else {
 			var ball = GameObject.Find ("Basketball");
 			Swipe (float.Parse (arg));
-			// Until the ball is gone and the next one, if the game goes on, is in play.
+			// Until the next ball, if the game goes on, is in play.
 			for (int i = 0; i < 500 && (ball || !GameManagerScript.gameover && !GameObject.Find ("Basketball")); i++)
 				Engine.Frame ();
 		}
@@ -84,16 +74,11 @@ public static class Program {
 		return GameObject.Find ("GameOverPanel") ? shown + ", " + GameObject.Find ("BestText").GetComponent<Text> ().text : shown;
 	}
 
-	// A touch that begins, moves straight up and ends, a frame each.
 	public static void Swipe (float pixels) {
-		Touching (TouchPhase.Began, 0f);
-		Touching (TouchPhase.Moved, pixels);
-		Touching (TouchPhase.Ended, pixels);
-	}
-
-	static void Touching (TouchPhase phase, float y) {
-		Input.touches = new[] { new Touch { phase = phase, position = new Vector2 (0f, y) } };
-		Engine.Frame ();
+		foreach (var phase in new[] { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Ended }) {
+			Input.touches = new[] { new Touch { phase = phase, position = new Vector2 (0f, phase == TouchPhase.Began ? 0f : pixels) } };
+			Engine.Frame ();
+		}
 		Input.touches = new Touch[0];
 	}
 }

@@ -1,6 +1,6 @@
-// A plain stand-in for the AdmobAd plug-in: no network; it prints where an interstitial ad would show.
+// A plain stand-in for the AdmobAd plug-in: no network.
 public class AdmobAd {
-	static AdmobAd instance = new AdmobAd ();
+	static AdmobAd instance = new ();
 	bool loaded;
 	public static AdmobAd Instance () => instance;
 	public void LoadInterstitialAd (bool value) => loaded = true;

@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine: only what src/ calls, with a frame loop and a plain 2D physics step.
+// A plain stand-in for the Unity engine: what src/ calls, a frame loop and a plain 2D physics step.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -91,7 +91,7 @@ namespace UnityEngine {
 	}
 	public static class PlayerPrefs {
 		static Dictionary<string, int> values = new ();
-		public static int GetInt (string key, int defaultValue) => values.TryGetValue (key, out var v) ? v : defaultValue;
+		public static int GetInt (string key, int defaultValue) => values.GetValueOrDefault (key, defaultValue);
 		public static void SetInt (string key, int value) => values [key] = value;
 	}
 	public static class Resources {
@@ -118,11 +118,6 @@ namespace UnityEngine {
 
 		static List<T> Live<T> () => objects.Where (g => g.activeSelf).SelectMany (g => g.components.OfType<T> ()).ToList ();
 
-		static void Send (Collider2D to, Collider2D other, bool trigger) {
-			foreach (var b in to.gameObject.components.OfType<MonoBehaviour> ().ToList ())
-				b.Send (trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? other : new Collision2D ());
-		}
-
 		public static void Frame () {
 			var behaviours = Live<MonoBehaviour> ();
 			foreach (var b in behaviours.Where (b => !b.started)) {
@@ -142,10 +137,11 @@ namespace UnityEngine {
 				for (int j = i + 1; j < boxes.Count; j++) {
 					Collider2D a = boxes [i], b = boxes [j];
 					Vector3 d = a.transform.position - b.transform.position;
-					// Only boxes that begin to overlap in this frame get a message.
 					if (Math.Abs (d.x) * 2 < a.size.x + b.size.x && Math.Abs (d.y) * 2 < a.size.y + b.size.y && now.Add ((a, b)) && !touching.Contains ((a, b))) {
-						Send (a, b, a.isTrigger || b.isTrigger);
-						Send (b, a, a.isTrigger || b.isTrigger);
+						var trigger = a.isTrigger || b.isTrigger;
+						foreach (var (to, other) in new[] { (a, b), (b, a) })
+							foreach (var m in to.gameObject.components.OfType<MonoBehaviour> ().ToList ())
+								m.Send (trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? other : new Collision2D ());
 					}
 				}
 			touching = now;

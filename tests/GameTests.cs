@@ -1,9 +1,13 @@
+using System;
+using System.IO;
 using Xunit;
 
 public class GameTests {
 	[Fact]
 	public void Basket () {
-		Program.Start ();
-		Assert.StartsWith ("Score : 1", Program.Play ("12"));
+		var output = new StringWriter ();
+		Console.SetOut (output);
+		Program.Main (new[] { "12" });
+		Assert.Contains ("12: Score : 1", output.ToString ());
 	}
 }
