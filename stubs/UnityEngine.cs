@@ -32,10 +32,8 @@ namespace UnityEngine {
 		}
 		public static void Destroy (Object o) {
 			o.destroyed = true;
-			if (o is GameObject g) {
+			if (o is GameObject g)
 				Engine.objects.Remove (g);
-				g.components.ForEach (c => c.destroyed = true);
-			}
 		}
 	}
 	public class GameObject : Object {
@@ -125,8 +123,7 @@ namespace UnityEngine {
 				b.Send ("Start");
 			}
 			foreach (var b in behaviours)
-				if (b && b.gameObject.activeSelf)
-					b.Send ("Update");
+				b.Send ("Update");
 			foreach (var r in Live<Rigidbody2D> ()) {
 				r.velocity.y -= 9.81f * r.gravityScale * .02f;
 				r.transform.position += new Vector3 (r.velocity.x * .02f, r.velocity.y * .02f, 0f);
@@ -148,8 +145,7 @@ namespace UnityEngine {
 			time += .02;
 			foreach (var i in invokes.Where (i => i.due < time + 1e-6).ToList ()) {
 				invokes.Remove (i);
-				if (i.behaviour)
-					i.behaviour.Send (i.method);
+				i.behaviour.Send (i.method);
 			}
 		}
 	}
