@@ -14,7 +14,7 @@ public class NetCode : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D other)
 	{
-		if (other.gameObject.tag == "Player") {
+		if (other.gameObject.tag == "Player" && !other.gameObject.GetComponent<PlayerMovement> ().passed) {
 						// Marks the ball as scored so falling off screen gives a new ball instead
 						// of game over.
 						other.gameObject.GetComponent<PlayerMovement> ().passed = true;

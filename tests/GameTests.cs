@@ -77,11 +77,15 @@ public class GameTests {
 		var net = GameObject.Find ("GameManager").GetComponent<GameManagerScript> ().redNet;
 		for (int score = 2; score <= 30; score++) {
 			var speed = NetMovementScript.speed;
-			net.SetActive (false);
-			Engine.Frame ();
-			net.SetActive (true);
-			Ball.transform.position = net.transform.position;
-			Engine.Frame ();
+			// A new ball, then a second pass of the same one.
+			Ball.GetComponent<PlayerMovement> ().passed = false;
+			for (int pass = 0; pass < 2; pass++) {
+				net.SetActive (false);
+				Engine.Frame ();
+				net.SetActive (true);
+				Ball.transform.position = net.transform.position;
+				Engine.Frame ();
+			}
 			Assert.Equal (score % 5 == 0 && score < 30 ? speed + .002f : speed, NetMovementScript.speed);
 		}
 	}
