@@ -45,10 +45,9 @@ public class GameManagerScript : MonoBehaviour {
 			}
 			if(player)
 			{
-				Vector3 temp = player.transform.position;
 				// Above 3.45 the ball sorts behind the red net to look like it falls through;
 				// below 0.25 the net hides again.
-				if(temp.y>3.45f)
+				if(player.transform.position.y>3.45f)
 				{
 					player.GetComponent<Renderer>().sortingOrder = 0;
 					redNet.SetActive(true);

@@ -14,8 +14,7 @@ public class NetMovementScript : MonoBehaviour {
 		// The net stays still until the first basket.
 		if (GameManagerScript.score > 0) {
 						if (leftMovement) {
-								Vector3 temp = this.transform.position;
-								if (temp.x > -2.45f) {
+								if (this.transform.position.x > -2.45f) {
 										// Moves a fixed step per frame, so real speed depends on
 										// frame rate.
 										this.transform.Translate (-speed, 0f, 0f);
