@@ -62,7 +62,7 @@ public class GameManagerScript : MonoBehaviour {
 				sendNewBall = false;
 				// The previous ball destroys itself after setting sendNewBall, so only one ball
 				// exists at a time.
-				player = (GameObject)Instantiate(Resources.Load("Basketball") as GameObject);
+				player = (GameObject)Instantiate(Resources.Load("Basketball"));
 				player.transform.position = new Vector3(0f,-3.7f,0f);
 				player.transform.rotation = Quaternion.identity;
 			}
